@@ -1,0 +1,11 @@
+/*
+ * End-screen page that adds nothing to Page's fade handling.
+ */
+using UnityEngine;
+
+namespace GarriVel
+{
+    public class EndPage : Page
+    {
+    }
+}

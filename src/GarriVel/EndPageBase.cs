@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace GarriVel
+{
+    /// <summary>
+    /// Empty placeholder type for end pages.
+    /// </summary>
+    public class EndPageBase
+    {
+    }
+}

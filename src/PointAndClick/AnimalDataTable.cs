@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace PointAndClick
+{
+    [CreateAssetMenu(fileName = "AnimalDataTable", menuName = "ScriptableObject/AnimalDataTable")]
+    public class AnimalDataTable : ScriptableObject
+    {
+        public BasicAnimalTable TableData = new BasicAnimalTable();
+    }
+}

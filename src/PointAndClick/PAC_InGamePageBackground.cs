@@ -1,0 +1,14 @@
+using UnityEngine;
+
+
+namespace PointAndClick
+{
+    
+
+
+    public class PAC_InGamePageBackground : MonoBehaviour
+    {
+        bool Move;
+    }
+
+}

@@ -1,0 +1,14 @@
+using GarriVel;
+using UnityEngine;
+
+namespace PointAndClick
+{
+    public class PointAndClickSoundManager : SoundManager
+    {
+        /// <summary>
+        /// Sound volumes are read from the game's option data.
+        /// </summary>
+        public override OptionData OptionData => ((PointAndClickGameManager)PointAndClickGameManager).DataManager.OptionData;
+        PointAndClickGameManager PointAndClickGameManager => PointAndClickGameManager.Get;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace PointAndClick
+{
+    public class UpgradeSlot : SlotBasic
+    {
+    }
+}
