@@ -289,11 +289,13 @@ namespace GarriVel
             {
                 // Rebuilding first makes entries added by earlier calls visible, because
                 // TextTables can grow without its language count changing; the call needs a table
-                // at _Language, and an index outside Language does nothing beyond SetDirty.
+                // at _Language, and an index outside Language does nothing beyond SetDirty. A new
+                // entry also goes into the dictionary, so GetText finds it without another rebuild.
                 PickingTableInitialize();
                 if (!PickingTextTable[_Language].ContainsKey(data.Code))
                 {
                     TextTables[_Language].Datas.Add(data);
+                    PickingTextTable[_Language].Add(data.Code, data);
                 }
                 else
                 {
