@@ -142,6 +142,8 @@ namespace UnityEngine
 
         internal static void ComponentAdded(Component c)
         {
+            if (!s_Playing)
+                FillNulls(c);
             if (c is Behaviour b && Live(c.gameObject))
                 Wake(b);
         }
@@ -325,15 +327,39 @@ namespace UnityEngine
             return t.IsValueType || t.IsDefined(typeof(SerializableAttribute), false);
         }
 
-        static void CopyFields(object from, object to, Dictionary<Object, Object> map)
+        static void CopyFields(object from, object to, Dictionary<Object, Object> map, int depth = 0)
         {
             foreach (var f in SerializedFields(from.GetType()))
-                f.SetValue(to, CopyValue(f.GetValue(from), map));
+                f.SetValue(to, CopyValue(f.GetValue(from), f.FieldType, map, depth));
         }
 
-        static object CopyValue(object v, Dictionary<Object, Object> map)
+        /// <summary>
+        /// As Unity's serializer does, a null field of a list, array or [Serializable] class type
+        /// becomes an empty one.
+        /// </summary>
+        internal static void FillNulls(object obj, int depth = 0)
         {
-            if (v == null || v is string || v.GetType().IsValueType)
+            foreach (var f in SerializedFields(obj.GetType()))
+                if (f.GetValue(obj) == null)
+                    f.SetValue(obj, CopyValue(null, f.FieldType, null, depth));
+        }
+
+        static object CopyValue(object v, Type type, Dictionary<Object, Object> map, int depth)
+        {
+            if (v == null)
+            {
+                if (type == typeof(string))
+                    return "";
+                if (typeof(Object).IsAssignableFrom(type) || depth > 7)
+                    return null;
+                if (type.IsArray)
+                    return Array.CreateInstance(type.GetElementType(), 0);
+                var empty = New(type);
+                if (ListItem(type) == null)
+                    FillNulls(empty, depth + 1);
+                return empty;
+            }
+            if (v is string || v.GetType().IsValueType)
                 return v;
             if (v is Object o)
                 return map.TryGetValue(o, out var mapped) ? mapped : o;
@@ -341,18 +367,18 @@ namespace UnityEngine
             {
                 var copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
                 for (int i = 0; i < a.Length; i++)
-                    copy.SetValue(CopyValue(a.GetValue(i), map), i);
+                    copy.SetValue(CopyValue(a.GetValue(i), a.GetType().GetElementType(), map, depth), i);
                 return copy;
             }
             if (ListItem(v.GetType()) != null)
             {
                 var copy = (IList)Activator.CreateInstance(v.GetType());
                 foreach (var x in (IList)v)
-                    copy.Add(CopyValue(x, map));
+                    copy.Add(CopyValue(x, ListItem(v.GetType()), map, depth));
                 return copy;
             }
             var obj = New(v.GetType());
-            CopyFields(v, obj, map);
+            CopyFields(v, obj, map, depth + 1);
             return obj;
         }
 

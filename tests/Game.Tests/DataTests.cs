@@ -6,9 +6,9 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Game.Tests.TestScene;
+using static Tests.TestScene;
 
-namespace Game.Tests
+namespace Tests
 {
     public class SaveTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-namespace Game.Tests
+namespace Tests
 {
     /// <summary>
     /// Starts each test on a fresh scene whose data folder is a copy of the shipped CSV files and
@@ -20,14 +20,21 @@ namespace Game.Tests
 
         public static void Fresh()
         {
-            Host.Reset();
             Root = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Copy(Path.Combine(AppContext.BaseDirectory, "CSV"), Path.Combine(Root, "Data", "CSV"));
             Host.DataPath = Path.Combine(Root, "Data");
             Host.PersistentDataPath = Path.Combine(Root, "Persistent");
+            Reset();
+        }
+
+        /// <summary>An empty scene in edit mode, keeping the data and save folders.</summary>
+        static void Reset()
+        {
+            Host.Reset();
             TextManager.Get = null;
             GameManagerBasic.Get = null;
-            PointAndClickDataManager.BuyValidMoneyIndex = null;
+            PointAndClickDataManager.BuyValidMoneyIndex = PointAndClickDataManager.UsingValidMoneyIndex = null;
+            PointAndClickDataManager.UpgradeValidMoneyIndex = PointAndClickDataManager.GetValidMoneyIndex = null;
         }
 
         static void Copy(string from, string to)
@@ -40,9 +47,12 @@ namespace Game.Tests
         }
 
         /// <summary>The PointAndClick scene as the player builds it, playing.</summary>
-        public static PointAndClickGameManager Game()
+        public static PointAndClickGameManager Game(bool restart = false)
         {
-            Fresh();
+            if (restart)
+                Reset();
+            else
+                Fresh();
             var gm = SceneBuilder.PointAndClick();
             Host.Play();
             return gm;
@@ -56,6 +66,32 @@ namespace Game.Tests
         }
 
         public static GameObject Find(string path) => Program.Find(path);
+        public const string UI = "Canvas/UI_ContentsArea/InGameUIPage(Clone)/";
+        public const string Pops = "Canvas/UI_ContentsArea/PopArea/";
+        public const string Grid = "InGameContentsArea/InGamePage(Clone)/ContentsArea/GridSystem/";
+
+        public static void Click(string path) => Host.Click(Find(path));
+        public static string Text(string path) => Find(path).GetComponent<TMPro.TMP_Text>().text;
+
+        /// <summary>Writes a save holding the money and the placed animals, as the game saves it.</summary>
+        public static void Save(TotalMoney money, params SetTile[] tiles)
+        {
+            var dm = new PointAndClickDataManager();
+            var data = (PlayerSaveData)dm.PlayerData;
+            data.HaveMoney = money;
+            data.MapData.objectDatas.AddRange(tiles);
+            dm.PlayerDataSave();
+        }
+
+        public static SetTile Animal(int id, int x, int y) => new SetTile { TileIndex = id, PosX = x, PosY = y, SizeX = id == 0 ? 1 : 2, SizeY = id == 0 ? 1 : 2 };
+
+        public static TotalMoney Coins(float coins, float milk = 0)
+        {
+            var t = new TotalMoney();
+            t.Data[0] = Money((0, coins));
+            t.Data[1] = Money((0, milk));
+            return t;
+        }
 
         /// <summary>Sets up the text manager alone, with the shipped texts imported.</summary>
         public static GlobalTextTable Texts()
