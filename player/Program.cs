@@ -113,7 +113,7 @@ namespace Player
         /// <summary>The object at a '/'-separated path of names from a scene root.</summary>
         public static GameObject Find(string path)
         {
-            var names = path.Split('/');
+            var names = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
             var t = Host.Roots.Where(g => g.name == names[0]).Select(g => g.transform).FirstOrDefault();
             for (int i = 1; i < names.Length && t != null; i++)
                 t = Enumerable.Range(0, t.childCount).Select(t.GetChild).FirstOrDefault(c => c.name == names[i]);

@@ -27,6 +27,7 @@ public class AnimationEndDestroy : MonoBehaviour
         if (anim == null)
         {
             gameObject.SetActive(false);
+            return;
         }
 
         if (!anim.isPlaying)

@@ -81,6 +81,8 @@ namespace PointAndClick
             TargetGridFieldColor = Color.white;
             TargetGridFieldColor.a = 0.5f;
             Activate = true;
+            // Held by the in-game manager until the object is placed, which puts SET into SETTING.
+            PointAndClickGameManager.Get.PAC_InGame.SetObject = this;
             SelectorField.ClearAllTiles();
             // Cleared on each entry so cells from the previous item do not build up.
             CheckArea = new List<Vector3>();
@@ -425,6 +427,7 @@ namespace PointAndClick
                         {
                             SetTiles();
                             DataSave();
+                            PointAndClickGameManager.Get.PAC_InGame.SetObject = null;
                         }
                     }
                 }

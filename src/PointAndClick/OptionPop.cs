@@ -85,7 +85,9 @@ namespace PointAndClick
             SoundManager.Get.OptionVolume = data.OptionVolume;
             SoundManager.Get.BGM = data.BGM;
             SoundManager.Get.MasterVolume = data.MasterVolume;
+            PointAndClickGameManager.Get.OptionData.Language = data.Language;
             PointAndClickTextManager.NowSelectLanguage = data.Language;
+            PointAndClickTextManager.Initialized();
         }
 
         /// <summary>
@@ -109,7 +111,8 @@ namespace PointAndClick
         {
 
             // Language codes used here are 1 for English and 2 for Korean, matching the default of
-            // 2 in OptionDataCall.
+            // 2 in OptionDataCall. The option data keeps the choice, so submit saves it.
+            PointAndClickGameManager.Get.OptionData.Language = lan;
             PointAndClickTextManager.NowSelectLanguage = lan;
             // Moves the selection marker under the chosen button and centres it there.
             Lnaguage_Select.SetParent(t);

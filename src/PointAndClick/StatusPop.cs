@@ -132,9 +132,17 @@ namespace PointAndClick
 
         }
 
+        /// <summary>
+        /// Removes the placed tile this page shows from the map and the save, then closes; in buy
+        /// mode there is no placed tile and nothing happens.
+        /// </summary>
         void ObjectDelete()
         {
-
+            if (SetTile != null)
+            {
+                ((InGamePage)PointAndClickGameManager.Get.PAC_InGame.InGamePage).gridSystem.Delete(new Vector3Int(SetTile.PosX, SetTile.PosY, 0));
+                PopClose();
+            }
         }
 
         /// <summary>

@@ -18,6 +18,7 @@ namespace UnityEngine
         public Transform parent { get => m_Parent; set => SetParent(value); }
         public int childCount => m_Children.Count;
         public Transform GetChild(int index) => m_Children[index];
+        public Transform Find(string n) => m_Children.Find(c => c.name == n);
         public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
         public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
         public Vector3 lossyScale => m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale);

@@ -70,7 +70,13 @@ namespace Tests
         public const string Pops = "Canvas/UI_ContentsArea/PopArea/";
         public const string Grid = "InGameContentsArea/InGamePage(Clone)/ContentsArea/GridSystem/";
 
-        public static void Click(string path) => Host.Click(Find(path));
+        /// <summary>Clicks as the player's click command does, destroys carried out at its end.</summary>
+        public static void Click(string path) => Click(Find(path));
+        public static void Click(GameObject target)
+        {
+            Host.Click(target);
+            Host.EndCommand();
+        }
         public static string Text(string path) => Find(path).GetComponent<TMPro.TMP_Text>().text;
 
         /// <summary>Writes a save holding the money and the placed animals, as the game saves it.</summary>
