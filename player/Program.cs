@@ -133,7 +133,7 @@ namespace Player
             if (g.transform.localPosition != Vector3.zero)
                 sb.Append(" pos=").Append(F(g.transform.localPosition));
             if (g.GetComponent<TMP_Text>() is TMP_Text tmp && tmp)
-                sb.Append(" text=\"").Append(tmp.text).Append('"');
+                sb.Append(" text=\"").Append(tmp.text.Replace("\n", "\\n")).Append('"');
             if (g.GetComponent<Text>() is Text text && text)
                 sb.Append(" text=\"").Append(text.text).Append('"');
             if (g.GetComponent<TMP_InputField>() is TMP_InputField input && input)

@@ -25,6 +25,13 @@ namespace Player
             var es = New("EventSystem");
             es.AddComponent<EventSystem>();
             es.AddComponent<StandaloneInputModule>();
+            // The ObjectGrids come before the canvas with the grids, so that a grid they hit shows
+            // red in the same frame.
+            var free = New("ObjectGridOverFree").AddComponent<ObjectGrid>();
+            free.Activate = true;
+            var held = New("ObjectGridOverHeld").AddComponent<ObjectGrid>();
+            held.Activate = true;
+            held.transform.position = new Vector3(3, 0, 0);
             var canvas = New("Canvas", null, true).AddComponent<Canvas>().transform;
 
             var sample = Add<DropdownSample>("DropdownSample", canvas);
@@ -49,12 +56,6 @@ namespace Player
             animated.AddComponent<AnimationEndDestroy>();
             New("StillObject").AddComponent<AnimationEndDestroy>();
 
-            // The ObjectGrids come before the grids, so a grid they hit shows red in the same frame.
-            var free = New("ObjectGridOverFree").AddComponent<ObjectGrid>();
-            free.Activate = true;
-            var held = New("ObjectGridOverHeld").AddComponent<ObjectGrid>();
-            held.Activate = true;
-            held.transform.position = new Vector3(3, 0, 0);
             var group = Add<MapGridGroup>("MapGridGroup", canvas);
             for (int i = 0; i < 2; i++)
             {

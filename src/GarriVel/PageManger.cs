@@ -62,7 +62,8 @@ namespace GarriVel
             ChildAdd(UI_Page);
         }
         /// <summary>
-        /// Destroys both pages and clears the references, so a later activation starts fresh.
+        /// Destroys both pages, takes them out of Child so they are no longer processed, and clears
+        /// the references, so a later activation starts fresh.
         /// </summary>
         protected override void dChange()
         {
@@ -77,6 +78,7 @@ namespace GarriVel
                 {
                     Destroy(InGamePage.gameObject);
                 }
+                Child.Remove(InGamePage);
                 InGamePage = null;
             }
 
@@ -90,6 +92,7 @@ namespace GarriVel
                 {
                     Destroy(UI_Page.gameObject);
                 }
+                Child.Remove(UI_Page);
                 UI_Page = null;
             }
         }
