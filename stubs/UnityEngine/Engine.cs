@@ -201,8 +201,7 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
-        public readonly int width, height;
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public class Sprite : Object
@@ -215,12 +214,10 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public bool flipX;
-        public Color color = Color.white;
     }
 
     public class Font : Object
     {
-        public Font() { }
         public Font(string name) { this.name = name; }
     }
 }

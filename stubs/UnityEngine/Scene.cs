@@ -217,13 +217,13 @@ namespace UnityEngine
                 return;
             if (obj is GameObject g)
             {
-                var tree = Tree(g);
-                if (Live(g) && g.activeInHierarchy)
-                    ActivityChanged(g, true);
-                foreach (var b in tree.SelectMany(x => x.m_Components).OfType<Behaviour>().ToArray())
+                var behaviours = Tree(g).SelectMany(x => x.m_Components).OfType<Behaviour>().ToArray();
+                foreach (var b in behaviours)
+                    Sleep(b);
+                foreach (var b in behaviours)
                     if (s_Playing && b.m_Awoken && !b.m_Destroyed)
                         Call(b, "OnDestroy");
-                foreach (var x in tree)
+                foreach (var x in Tree(g))
                 {
                     x.m_Destroyed = true;
                     foreach (var c in x.m_Components)

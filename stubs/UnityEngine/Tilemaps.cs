@@ -10,7 +10,6 @@ namespace UnityEngine.Tilemaps
     public struct TileData
     {
         public Sprite sprite;
-        public Color color;
     }
 
     public class ITilemap { }
@@ -23,12 +22,7 @@ namespace UnityEngine.Tilemaps
     public class Tile : TileBase
     {
         public Sprite sprite;
-        public Color color = Color.white;
-        public override void GetTileData(Vector3Int position, ITilemap tilemap, ref TileData tileData)
-        {
-            tileData.sprite = sprite;
-            tileData.color = color;
-        }
+        public override void GetTileData(Vector3Int position, ITilemap tilemap, ref TileData tileData) => tileData.sprite = sprite;
     }
 
     public class Tilemap : Behaviour
