@@ -20,6 +20,7 @@ namespace Tests
 
         public static void Fresh()
         {
+            System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             Root = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Copy(Path.Combine(AppContext.BaseDirectory, "CSV"), Path.Combine(Root, "Data", "CSV"));
             Host.DataPath = Path.Combine(Root, "Data");
