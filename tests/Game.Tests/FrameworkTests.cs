@@ -35,6 +35,17 @@ namespace Tests
         }
 
         [Fact]
+        public void ThePlayClockCarriesIntoMinutesHoursAndDays()
+        {
+            var gm = Game();
+            Frames(1);
+            (gm.PlayTimeH, gm.PlayTimeM, gm.PlayTimeS) = (23, 59, 59.9f);
+            Frames(1, 0.2f);
+            Assert.Equal((1, 0, 0), (gm.PlayTimeD, gm.PlayTimeH, gm.PlayTimeM));
+            Assert.Equal(0.1f, gm.PlayTimeS, 3);
+        }
+
+        [Fact]
         public void DeactivatingTheManagerHidesEveryPageAndResetsToIntro()
         {
             var gm = Game();
@@ -183,6 +194,9 @@ namespace Tests
             Host.Play();
             page.MyState = Statemachine.STATE.ACTIVATE;
 
+            page.SelectPop = 2;
+            Assert.Equal(0, page.SelectPop);
+            Assert.Empty(page.LivePopPages);
             foreach (var button in new[] { "Close", "Submit" })
             {
                 page.SelectPop = 1;
