@@ -78,7 +78,7 @@ namespace UnityEngine
         public float fieldOfView = 60;
         public float farClipPlane = 1000;
 
-        public static Camera main => Scene.Traverse().SelectMany(g => g.m_Components).OfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera");
+        public static Camera main => Scene.Components<Camera>().FirstOrDefault(c => c.tag == "MainCamera");
 
         Rect PixelRect => new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height);
         public float aspect => PixelRect.width / PixelRect.height;
@@ -145,7 +145,7 @@ namespace UnityEngine
             var dir = direction.normalized;
             var hit = new RaycastHit2D();
             float best = float.PositiveInfinity;
-            foreach (var box in Scene.Traverse().SelectMany(g => g.m_Components).OfType<BoxCollider2D>().Where(b => b.enabled))
+            foreach (var box in Scene.Components<BoxCollider2D>().Where(b => b.enabled))
             {
                 Vector2 center = (Vector2)box.transform.position + box.offset;
                 Vector2 half = (Vector2)Vector3.Scale(box.transform.lossyScale, box.size) / 2;

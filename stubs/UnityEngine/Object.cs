@@ -31,7 +31,7 @@ namespace UnityEngine
         public static void Destroy(Object obj) => Scene.Destroy(obj, false);
         public static void DestroyImmediate(Object obj) => Scene.Destroy(obj, true);
         public static T Instantiate<T>(T original) where T : Object => (T)Scene.Instantiate(original);
-        public static T FindObjectOfType<T>() where T : Object => Scene.Traverse().SelectMany(g => g.m_Components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Object => Scene.Components<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object

@@ -42,6 +42,9 @@ namespace UnityEngine
         /// <summary>Active scene objects, roots in creation order, each followed by its children.</summary>
         internal static List<GameObject> Traverse() => Roots().SelectMany(Tree).Where(g => g.activeInHierarchy).ToList();
 
+        /// <summary>The components of type T on active scene objects, in traversal order.</summary>
+        internal static List<T> Components<T>() => Traverse().SelectMany(g => g.m_Components).OfType<T>().ToList();
+
         #region Callbacks
         static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -166,15 +169,13 @@ namespace UnityEngine
                     Wake(root);
         }
 
-        static List<Behaviour> Behaviours() => Traverse().SelectMany(g => g.m_Components).OfType<Behaviour>().ToList();
-
         internal static void Frame()
         {
             bool started = true;
             while (started)
             {
                 started = false;
-                foreach (var b in Behaviours())
+                foreach (var b in Components<Behaviour>())
                     if (!b.m_Started && b.isActiveAndEnabled && !b.m_Destroyed)
                     {
                         b.m_Started = started = true;
@@ -182,7 +183,7 @@ namespace UnityEngine
                     }
             }
             foreach (var phase in new[] { "FixedUpdate", "Update", "LateUpdate" })
-                foreach (var b in Behaviours())
+                foreach (var b in Components<Behaviour>())
                     if (b.m_Started && b.isActiveAndEnabled && !b.m_Destroyed)
                         Call(b, phase);
             FlushDestroys();
