@@ -3,6 +3,7 @@
  * reads commands from standard input, one a line, until quit, end of input or Application.Quit.
  */
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -110,16 +111,26 @@ namespace Player
             return c;
         }
 
-        /// <summary>The object at a '/'-separated path of names from a scene root.</summary>
+        /// <summary>The object at a '/'-separated path of names from a scene root; NAME#N takes the N-th of that name.</summary>
         public static GameObject Find(string path)
         {
             var names = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
-            var t = Host.Roots.Where(g => g.name == names[0]).Select(g => g.transform).FirstOrDefault();
+            var t = Pick(Host.Roots.Select(g => g.transform), names[0]);
             for (int i = 1; i < names.Length && t != null; i++)
-                t = Enumerable.Range(0, t.childCount).Select(t.GetChild).FirstOrDefault(c => c.name == names[i]);
+                t = Pick(Enumerable.Range(0, t.childCount).Select(t.GetChild), names[i]);
             if (t == null)
                 throw new ArgumentException("no object at " + path);
             return t.gameObject;
+        }
+
+        static Transform Pick(IEnumerable<Transform> objects, string step)
+        {
+            int mark = step.LastIndexOf('#'), n = 1;
+            if (mark >= 0 && int.TryParse(step.Substring(mark + 1), out n))
+                step = step.Substring(0, mark);
+            else
+                n = 1;
+            return n < 1 ? null : objects.Where(c => c.name == step).Skip(n - 1).FirstOrDefault();
         }
 
         static string F(float v) => v.ToString("0.##", CultureInfo.InvariantCulture);
