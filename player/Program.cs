@@ -125,8 +125,8 @@ namespace Player
 
         static Transform Pick(IEnumerable<Transform> objects, string step)
         {
-            int mark = step.LastIndexOf('#'), n = 1;
-            if (mark >= 0 && int.TryParse(step.Substring(mark + 1), out n))
+            int mark = step.LastIndexOf('#');
+            if (mark >= 0 && int.TryParse(step.Substring(mark + 1), out int n))
                 step = step.Substring(0, mark);
             else
                 n = 1;
