@@ -102,7 +102,7 @@ namespace PointAndClick
         {
             for (int i = 0; i < DataSize; i++)
             {
-                if (a.Data[i] <= b.Data[i])
+                if (!(a.Data[i] > b.Data[i]))
                 {
                     return false;
                 }

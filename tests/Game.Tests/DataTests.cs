@@ -273,6 +273,17 @@ namespace Tests
             for (int i = 0; i < 5; i++)
                 all.Data[i] = ones;
             Assert.True(all > new TotalMoney());
+
+            // Each entry holds one more coin but less milk, so neither total is more.
+            var coins = new TotalMoney();
+            var milk = new TotalMoney();
+            for (int i = 0; i < 5; i++)
+            {
+                coins.Data[i] = Money((0, 1));
+                milk.Data[i] = Money((1, 5));
+            }
+            Assert.False(coins > milk);
+            Assert.False(coins >= milk);
         }
     }
 }
