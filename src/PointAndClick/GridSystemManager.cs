@@ -351,9 +351,11 @@ namespace PointAndClick
             // Clears the object's cells. SetTiles also turns placement mode off as a side effect.
             SetTiles(SetObjectPosTable[SelectPos], null);
             GridTileRefresh(SetObjectPosTable[SelectPos]);
-            // Only the clicked cell's key is removed; the other cells of the footprint keep their
-            // entries.
-            SetObjectPosTable.Remove(SelectPos);
+            // Every cell of the footprint is removed, so none of them can find a later object.
+            foreach (var cell in SetObjectPosTable[SelectPos])
+            {
+                SetObjectPosTable.Remove(cell);
+            }
             PlayerMapData.objectDatas.RemoveAt(index);
             PointAndClickGameManager.Get.DataManager.PlayerDataSave();
         }

@@ -162,7 +162,7 @@ namespace Tests
         [Fact]
         public void DeleteRemovesTheShownAnimalAndDoesNothingWithoutOne()
         {
-            InGame(Coins(0), Animal(0, 1, 1), Animal(100, -3, -3));
+            var gm = InGame(Coins(0), Animal(0, 1, 1), Animal(100, -3, -3));
             ClickWorld(-1.5f, -1.5f);
             Click(Status + "UpgradeArea/DeleteButton");
             Assert.Equal(new[] { (1, 1) }, Cells(Map("SetObjectField")));
@@ -174,6 +174,13 @@ namespace Tests
             Find(Status + "UpgradeArea/DeleteButton").GetComponent<BasicButton>().Click(null);
             Assert.Equal(Vector3.zero, Find(Status).transform.localPosition);
             Assert.Single(Saved().MapData.objectDatas);
+
+            // A chicken on the cow's old corner stays when a cell the cow left is deleted.
+            Click(Status + "BuyArea/BuyButton");
+            ClickWorld(-0.5f, -0.5f);
+            ((PointAndClick.InGamePage)gm.PAC_InGame.InGamePage).gridSystem.Delete(new Vector3Int(-2, -2, 0));
+            Assert.Equal(new[] { (-3, -3), (1, 1) }, Cells(Map("SetObjectField")));
+            Assert.Equal(2, Saved().MapData.objectDatas.Count);
         }
 
         [Fact]
