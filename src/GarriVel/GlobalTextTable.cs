@@ -433,18 +433,18 @@ namespace GarriVel
                 TextFilterTables[0].Datas = new List<TextFilter>();
             }
             // Rows follow language 0's order, and each language's Swap is taken at the same index
-            // i, so entries match by position, not by key; a shorter language list writes the key
-            // instead.
+            // i, so entries match by position, not by key; a shorter language list, or a language
+            // with no filter table, writes the key instead. There is one column per Language entry.
             string[][] rows = new string[TextFilterTables[0].Datas.Count + 1][];
             rows[0] = FilterTalbelKey;
             for (int i = 0; i < TextFilterTables[0].Datas.Count; i++)
             {
                 string[] temp = new string[Language.Length + 1];
                 temp[0] = TextFilterTables[0].Datas[i].Key;
-                for (int j = 0; j < TextFilterTables.Count; j++)
+                for (int j = 0; j < Language.Length; j++)
                 {
                     string value = TextFilterTables[0].Datas[i].Key;
-                    if (TextFilterTables[j].Datas != null)
+                    if (j < TextFilterTables.Count && TextFilterTables[j].Datas != null)
                     {
                         if (TextFilterTables[j].Datas.Count > i)
                         {

@@ -168,6 +168,9 @@ namespace Tests
         public void ExportThenImportKeepsTheTexts()
         {
             Fresh();
+            // The filter file has a language more than the text file, which decides the languages.
+            File.WriteAllLines(Path.Combine(CSV_DataManager.CSV_DefaultDirectory, "LocalizationTextSet", "Default_Filter.csv"),
+                new[] { "KeyWord,Basic,En,Kr,Jp", "cost,cost,price,비용,値段" });
             var texts = Texts();
             for (int lan = 0; lan < 3; lan++)
                 texts.TextSetDataInput(new BasicTextSet { Code = 60, Text = "Hello%" + lan }, lan, true);
@@ -176,6 +179,7 @@ namespace Tests
             again.CSV_DataImport();
             Assert.Equal(new[] { "Hello,0", "Hello,1", "Hello,2" }, Enumerable.Range(0, 3).Select(l => again.GetText(60, l)));
             Assert.Equal("Effects", again.GetText((int)TextTemplateCode.OPTIONSOUND, 1));
+            Assert.Equal("Buy price", again.GetText(17, 1));
         }
 
         [Fact]
