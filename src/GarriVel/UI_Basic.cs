@@ -57,8 +57,9 @@ namespace GarriVel
         protected override void aChange()
         {
             base.aChange();
-            // Only the fade-in countdown restarts here.
+            // Both fade countdowns restart here, so each showing fades for the times set.
             _FadeInTime = FadeInTime;
+            _FadeOutTime = FadeOutTime;
         }
         protected override void FadeInProcess(float delta)
         {

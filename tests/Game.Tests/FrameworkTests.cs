@@ -1,6 +1,7 @@
 using System.Linq;
 using GarriVel;
 using PointAndClick;
+using Player;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -32,6 +33,14 @@ namespace Tests
             gm.MyGameState = GameManagerBasic.GAMESTATE.GAMEEND;
             Assert.True(gm.EndPage.UI_Page && !gm.IntroPage.gameObject.activeSelf);
             Assert.Empty(Host.Exceptions);
+
+            // The intro's fade-out takes the 1 s set on its page, not 2 s.
+            Fresh();
+            gm = SceneBuilder.PointAndClick();
+            ((UI_Basic)gm.IntroPage.Pre_UI_Page).FadeOutTime = 1;
+            Host.Play();
+            Frames(64);
+            Assert.Equal(GameManagerBasic.GAMESTATE.INGAME, gm.MyGameState);
         }
 
         [Fact]
