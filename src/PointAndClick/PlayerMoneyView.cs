@@ -139,9 +139,8 @@ namespace PointAndClick
         public BasicButton NextPage;
         public BasicButton PrePage;
         /// <summary>
-        /// b true means back a page. The last page is Count/perPage-1 using integer division, so a
-        /// partial last page cannot be reached. For example, 25 entries at 10 per page stop at page
-        /// 1.
+        /// b true means back a page. A partial last page counts, so 25 entries at 10 per page stop
+        /// at page 2.
         /// </summary>
         private void PageMove(bool b)
         {
@@ -149,7 +148,7 @@ namespace PointAndClick
             {
                 NowPage--;
             }
-            else if(!b && NowPage < PointAndClickGameManager.Get.PlayerMoney.Data[0].Arr.Length/MoneyElements.Count -1)
+            else if(!b && NowPage < (PointAndClickGameManager.Get.PlayerMoney.Data[0].Arr.Length + MoneyElements.Count - 1)/MoneyElements.Count -1)
             {
                 NowPage++;
             }
@@ -215,9 +214,11 @@ namespace PointAndClick
                 MoneyElements[i].MoneyName.TextCode = CodeTemp + i;
                 MoneyElements[i].MoneyIcon.IconNumber = CodeTemp + i;
                 MoneyElements[i].MoneyName.Initialize();
-                // An empty name marks an unused slot, so its amount is left blank.
-                if (MoneyElements[i].MoneyName.MyText == "")
+                // An empty name marks an unused slot, and so does a slot past the category's end on a
+                // partial last page; both are shown blank.
+                if (MoneyElements[i].MoneyName.MyText == "" || NowPage * MoneyElements.Count + i >= Count)
                 {
+                    MoneyElements[i].MoneyName.MyText = "";
                     MoneyElements[i].HaveMoney.MyText = "";
                     MoneyElements[i].MoneyIcon.Initialize();
                 }
@@ -236,7 +237,7 @@ namespace PointAndClick
                 PrePage.GetComponent<Image>().color = Color.clear;
                 NextPage.GetComponent<Image>().color = Color.white;
             }
-            else if (NowPage >= Count / MoneyElements.Count-1)
+            else if (NowPage >= (Count + MoneyElements.Count - 1) / MoneyElements.Count-1)
             {
                 NextPage.GetComponent<Image>().color = Color.clear;
                 PrePage.GetComponent<Image>().color = Color.white;

@@ -236,6 +236,14 @@ namespace Tests
             gm.PlayTimeS = 59.95f;
             Frames(1);
             Assert.Equal("8.00", Text(view + "List/Money0/Amount"));
+
+            // With three slots a page, the 40th coin class is alone on a 14th page.
+            Find(view).GetComponent<PlayerMoneyViewPop>().MoneyElements.RemoveRange(3, 2);
+            for (int i = 0; i < 14; i++)
+                Click(view + "NextPage");
+            Assert.Equal(("14", "MoneyClass_1_40", "0.00"), (Text(view + "Page"), Text(view + "List/Money0/Name"), Text(view + "List/Money0/Amount")));
+            Assert.Equal(("", ""), (Text(view + "List/Money1/Name"), Text(view + "List/Money1/Amount")));
+            Assert.Equal(Color.clear, Find(view + "NextPage").GetComponent<Image>().color);
             Click(view + "CloseButton");
             Frames(1);
             Assert.False(gm.PAC_InGame.InGameUIPage.LivePopPages.ContainsKey(2));
