@@ -110,11 +110,12 @@ namespace PointAndClick
             {
                 // Rebuilds the row as a comma-joined string in key order, e.g. for AnimalID 3 it
                 // starts 3,4000,4001,4002. The three stored codes are ignored when parsing,
-                // because they are derived from AnimalID.
+                // because they are derived from AnimalID. A comma inside a value is stored as %,
+                // which texts show as a comma, so it does not split the row.
                 string dataToString = "";
                 for (int j = 0; j < CSV_Keys.Length; j++)
                 {
-                    dataToString += da[i][CSV_Keys[j]].ToString();
+                    dataToString += da[i][CSV_Keys[j]].ToString().Replace(',', '%');
                     if (j < CSV_Keys.Length - 1)
                     {
                         dataToString += ",";

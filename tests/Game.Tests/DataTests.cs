@@ -92,6 +92,12 @@ namespace Tests
             Assert.Equal("소", texts.GetText(cow.AnimalNameCode, 2));
             Assert.Equal("Free, earns coins.", texts.GetText(chicken.AnimalInfoTextCode, 0));
             Assert.Equal("하루 종일 모이를 쪼는 닭.", texts.GetText(chicken.AnimalBasicTextCode, 2));
+
+            // A comma in a row's text keeps the fields after it in their places.
+            var rows = CSVReader.Read(CSV_DataManager.CSV_DefaultDirectory + "/Animals/BasicTable.csv");
+            rows[1]["EnInfo"] = "Costs coins, earns milk.";
+            table.SetData(rows);
+            Assert.Equal(("Costs coins, earns milk.", "소"), (texts.GetText(cow.AnimalInfoTextCode, 1), texts.GetText(cow.AnimalNameCode, 2)));
         }
 
         [Fact]
