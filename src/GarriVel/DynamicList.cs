@@ -75,7 +75,12 @@ namespace GarriVel
                 }
             }
             for (int i = 0; i < dlist.Count; i++)
+            {
+                // Destroy waits for the end of the frame, so the child is taken off the list first
+                // and Initailize no longer counts it.
+                dlist[i].transform.SetParent(null);
                 Destroy(dlist[i]);
+            }
 
             Initailize();
         }
