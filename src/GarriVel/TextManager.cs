@@ -163,9 +163,9 @@ namespace GarriVel
 
         public virtual string GetText(int a)
         {
-            // An index beyond the language count returns the code itself as text, e.g. 1203 gives
-            // "1203". An index equal to the count is still passed to the table.
-            if (NowSelectLanguage > GlobalTextTable.Language.Length)
+            // An index at or beyond the language count returns the code itself as text, e.g. 1203
+            // gives "1203".
+            if (NowSelectLanguage >= GlobalTextTable.Language.Length)
             {
                 return a.ToString();
             }
