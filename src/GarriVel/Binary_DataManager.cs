@@ -22,8 +22,10 @@ namespace GarriVel
             {
                 FileStream Stream = new FileStream(path, FileMode.Open);
                 StreamReader reader = new StreamReader(Stream);
-                var da = JsonUtility.FromJson<T>(reader.ReadToEnd());
+                // Closed before parsing, so text that is not valid JSON does not leave the file open.
+                string text = reader.ReadToEnd();
                 reader.Close();
+                var da = JsonUtility.FromJson<T>(text);
                 return da;
             }
             // A missing file yields default, which is null for class types.
