@@ -97,9 +97,9 @@ namespace GarriVel
                         // expanded again.
                         if (ss[i].Length > 0)
                         {
-                            if (ss[i][0] >= '0' && ss[i][0] <= '9' && ss[i][ss[i].Length - 1] >= '0' && ss[i][ss[i].Length - 1] <= '9')
+                            // A piece that is not a whole number, such as "1 to 2", stays as text.
+                            if (ss[i][0] >= '0' && ss[i][0] <= '9' && ss[i][ss[i].Length - 1] >= '0' && ss[i][ss[i].Length - 1] <= '9' && int.TryParse(ss[i], out int ind))
                             {
-                                int ind = int.Parse(ss[i]);
                                 rt += PickingTextTable[_Language][ind].Text;
                             }
 
