@@ -151,7 +151,7 @@ public class Money:IEnumerable,IEnumerator
     
     /// <summary>
     /// Parses text in the ToString form into this object's slots, and slots not named in the text
-    /// become 0.
+    /// become 0. Returns this object.
     /// </summary>
     public Money SetData(string text)
     {
@@ -181,9 +181,8 @@ public class Money:IEnumerable,IEnumerator
             return tempV;
         }
 
-        Money M = new Money();
         Arr = GetNumber(text);
-        return M;
+        return this;
     }
     public static bool operator <=(Money a, Money b){
     return (b>=a);
