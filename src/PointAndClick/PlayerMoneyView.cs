@@ -139,8 +139,12 @@ namespace PointAndClick
         public BasicButton NextPage;
         public BasicButton PrePage;
         /// <summary>
-        /// b true means back a page. A partial last page counts, so 25 entries at 10 per page stop
-        /// at page 2.
+        /// Index of the last page of a category. A partial last page counts, so 25 entries at 10
+        /// per page give page 2.
+        /// </summary>
+        private int LastPage => (PointAndClickGameManager.Get.PlayerMoney.Data[0].Arr.Length + MoneyElements.Count - 1) / MoneyElements.Count - 1;
+        /// <summary>
+        /// b true means back a page.
         /// </summary>
         private void PageMove(bool b)
         {
@@ -148,7 +152,7 @@ namespace PointAndClick
             {
                 NowPage--;
             }
-            else if(!b && NowPage < (PointAndClickGameManager.Get.PlayerMoney.Data[0].Arr.Length + MoneyElements.Count - 1)/MoneyElements.Count -1)
+            else if(!b && NowPage < LastPage)
             {
                 NowPage++;
             }
@@ -237,7 +241,7 @@ namespace PointAndClick
                 PrePage.GetComponent<Image>().color = Color.clear;
                 NextPage.GetComponent<Image>().color = Color.white;
             }
-            else if (NowPage >= (Count + MoneyElements.Count - 1) / MoneyElements.Count-1)
+            else if (NowPage >= LastPage)
             {
                 NextPage.GetComponent<Image>().color = Color.clear;
                 PrePage.GetComponent<Image>().color = Color.white;
