@@ -28,7 +28,7 @@ namespace GarriVel
             rect.height = 1;
             Camera.rect = rect;
             float height = 2f * Camera.orthographicSize;
-            float scaleheight = height * Camera.aspect / height / ((float)w / h);
+            float scaleheight = height * Camera.aspect / height / (w / h);
             float scalewidth = 1f / scaleheight;
 
             // Below 1 the screen is taller than the target, so bars go top and bottom; otherwise

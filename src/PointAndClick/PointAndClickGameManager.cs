@@ -94,7 +94,7 @@ namespace PointAndClick
         protected override void aChange()
         {
             base.aChange();
-            ((PointAndClickTextManager)PointAndClick.PointAndClickTextManager.Get).NowSelectLanguage = OptionData.Language;
+            TextManager.Get.NowSelectLanguage = OptionData.Language;
             SoundManager.Get.Initialize();
         }
         /// <summary>

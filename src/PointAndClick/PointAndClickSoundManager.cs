@@ -8,7 +8,7 @@ namespace PointAndClick
         /// <summary>
         /// Sound volumes are read from the game's option data.
         /// </summary>
-        public override OptionData OptionData => ((PointAndClickGameManager)PointAndClickGameManager).DataManager.OptionData;
+        public override OptionData OptionData => PointAndClickGameManager.DataManager.OptionData;
         PointAndClickGameManager PointAndClickGameManager => PointAndClickGameManager.Get;
     }
 }
