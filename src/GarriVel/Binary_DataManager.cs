@@ -25,8 +25,7 @@ namespace GarriVel
                 // Closed before parsing, so text that is not valid JSON does not leave the file open.
                 string text = reader.ReadToEnd();
                 reader.Close();
-                var da = JsonUtility.FromJson<T>(text);
-                return da;
+                return JsonUtility.FromJson<T>(text);
             }
             // A missing file yields default, which is null for class types.
             return default;

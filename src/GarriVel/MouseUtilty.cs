@@ -42,8 +42,7 @@ namespace GarriVel
         {
             get
             {
-                Vector2 pos = UI_Camera.Get.Camera.ScreenToWorldPoint(Input.mousePosition);
-                return pos;
+                return UI_Camera.Get.Camera.ScreenToWorldPoint(Input.mousePosition);
             }
         }
 

@@ -408,8 +408,7 @@ namespace PointAndClick
             {
                 // Takes the cell under the selector's transform, which Update moves to the mouse
                 // just before calling Check.
-                var tempVec = GridField.WorldToCell(SelectorField.transform.position);
-                return tempVec;
+                return GridField.WorldToCell(SelectorField.transform.position);
             }
         }
         private void Update()

@@ -69,20 +69,19 @@ namespace PointAndClick
         void _ObjectCall(SetObjectData a)
         {
             SetObjectGroup SetGroup = null;
-            var ip = (PAC_InGame)InGamePage;
             switch (a.ObjectData.ObjectType)
             {
                 case (int)ObjectPositionIndex.Plant:
-                    SetGroup = ip.Plants;
+                    SetGroup = PAC_InGame.Plants;
                     break;
                 case (int)ObjectPositionIndex.Animal:
-                    SetGroup = ip.Animal;
+                    SetGroup = PAC_InGame.Animal;
                     break;
                 case (int)ObjectPositionIndex.Decoration:
-                    SetGroup = ip.Decoration;
+                    SetGroup = PAC_InGame.Decoration;
                     break;
                 case (int)ObjectPositionIndex.Terrain:
-                    SetGroup = ip.Terrain;
+                    SetGroup = PAC_InGame.Terrain;
                     break;
             }
         }
