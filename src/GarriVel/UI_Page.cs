@@ -130,8 +130,7 @@ namespace GarriVel
                 PopArea.GetComponent<RectTransform>().anchorMin = Vector2.zero;
                 PopArea.GetComponent<RectTransform>().anchorMax = Vector2.one;
                 PopArea.GetComponent<RectTransform>().sizeDelta = Vector2.zero;
-                // Layer 5 is Unity's built-in UI layer.
-                PopArea.gameObject.layer = 5;
+                PopArea.gameObject.layer = LayerMask.NameToLayer("UI");
                 // Placed last at creation; FrontPage is created afterwards and also set last, so
                 // it ends up above PopArea.
                 PopArea.SetAsLastSibling();

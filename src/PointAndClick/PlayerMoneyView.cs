@@ -191,7 +191,7 @@ namespace PointAndClick
             // Text and icon codes start at 100000. Each category is offset by Count, the length of
             // category 0, and each page by the number of slots. For example, with Count 50 and 10
             // slots, CLASS_3 page 2 starts at 100120.
-            int CodeTemp = 10000 * 10;
+            int CodeTemp = (int)TextTemplateCode.MoneyClass_1_1;
             int Count = PointAndClickGameManager.Get.PlayerMoney.Data[0].Arr.Length;
 
             switch (NowCategory)

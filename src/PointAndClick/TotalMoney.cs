@@ -1,12 +1,13 @@
 using UnityEngine;
 using System;
+using GarriVel;
 
 namespace PointAndClick
 {
     [System.Serializable]
     public class TotalMoney
     {
-        public Money[] Data = new Money[5] {
+        public Money[] Data = new Money[DataSize] {
         new Money(),
         new Money(),
         new Money(),
@@ -16,7 +17,7 @@ namespace PointAndClick
         static TotalMoney()
         {
             int[] mnc = new int[200];
-            int start = 100000;
+            int start = (int)TextTemplateCode.MoneyClass_1_1;
             for (int i = 0; i < mnc.Length; i++)
             {
                 mnc[i] = start + i;
