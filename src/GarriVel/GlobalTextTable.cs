@@ -498,7 +498,7 @@ namespace GarriVel
                         {
                             if (TextTables[j].Datas.Count > i)
                             {
-                                value = TextTables[j].Datas[i].Text; ;
+                                value = TextTables[j].Datas[i].Text;
                             }
                         }
                         temp[j + 1] = value;

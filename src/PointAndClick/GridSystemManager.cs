@@ -282,12 +282,7 @@ namespace PointAndClick
         {
             for (int i = 0; i < Pos.Length; i++)
             {
-                if (!SetObjectPosTable.ContainsKey(Pos[i]))
-                {
-                    SetObjectPosTable.Add(Pos[i], Pos);
-                }
-                // The assignment alone would cover both cases; every cell ends up pointing at the
-                // same shared array.
+                // Every cell ends up pointing at the same shared array.
                 SetObjectPosTable[Pos[i]] = Pos;
             }
         }

@@ -172,10 +172,7 @@ namespace PointAndClick
             if(!SaveMapCall)
             {
                 SaveMapCall = true;
-                if(SaveMapCall)
-                {
-                    PointAndClickGameManager.Get.ObjectCall();
-                }
+                PointAndClickGameManager.Get.ObjectCall();
             }
         }
 

@@ -116,7 +116,7 @@ namespace PointAndClick
         {
             if (PlayerSaveData.HaveMoney >= NowStatus.BuyCost)
             {
-                ((InGamePage)PointAndClickGameManager.Get.PAC_InGame.InGamePage).gridSystem.SetTile = new SetTile(BasicAnimalData.TileInfo); ;
+                ((InGamePage)PointAndClickGameManager.Get.PAC_InGame.InGamePage).gridSystem.SetTile = new SetTile(BasicAnimalData.TileInfo);
 
                 ((InGamePage)PointAndClickGameManager.Get.PAC_InGame.InGamePage).gridSystem.SetModeInitialize();
 
