@@ -134,8 +134,8 @@ namespace PointAndClick
             // Snapshot taken before any slider or button can change settings; PopClose restores
             // from it.
             tempOption = new PointAndClickOptionData(PointAndClickGameManager.Get.OptionData);
-            // These handlers are added with += every time the page opens, so a button may run its
-            // handler more than once after reopening.
+            // Each open makes a new copy of this page and closing destroys it, so each handler is
+            // added once per copy.
             KoreanButton.Actiavte += KoreanChange;
             EnglishButton.Actiavte += EnglishChage;
             ExitButton.Actiavte += PointAndClickGameManager.GameExit;

@@ -254,7 +254,8 @@ namespace PointAndClick
             BuyButton.Actiavte += ObjectBuy;
             UpgradeButton.Actiavte += ObjectUpgrade;
             Delete.Actiavte += ObjectDelete;
-            // The handlers are added with += on every open, so a button may fire more than once.
+            // Runs once, when UI_Page.PopUp activates this copy; later opens only move it back on
+            // screen, so each handler is added once.
             DataRefresh();
         }
     }
